@@ -281,7 +281,7 @@ namespace PadaSnieg
             {
                 // Linear blend with t = i / 30; at i = 15 CornflowerBlue (100, 149, 237) gives
                 // (50, 74, 118).
-                for (int i = 0; i < 30; i++)
+                for (int i = 0; i <= 30; i++)
                 {
                     // wylicza procentowo jaki ułamek koloru będzie teraz - im bliżej dolny końca, tym więcej czarnego ma zawierać tło - licząc na RGB
                     int R = (int)(Color.Black.R * ((double)i / 30) + Color.CornflowerBlue.R * (1d - (double)i / 30));
@@ -297,7 +297,7 @@ namespace PadaSnieg
             }
             else
             {
-                for (int i = 0; i < 30; i++)
+                for (int i = 0; i <= 30; i++)
                 {
                     //tutaj jest analogicznie - im bliżej dolnego końca, tym bardziej zbliżony do błękitnego
                     int R = (int)(Color.CornflowerBlue.R * ((double)i / 30) + Color.Black.R * (1d - (double)i / 30));
