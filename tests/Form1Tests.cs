@@ -109,8 +109,9 @@ namespace PadaSnieg.Tests
                 Assert.True(Jest(k, new Rectangle(szer * 2 / 3 - 5, wys / 8 * 7 - wys / 27, 10, 10), Color.Green)); // choinka
                 return true;
             });
-            var pierwsza = Czekaj(k => true, k => Enumerable.Range(0, 40).Select(i => k.GetPixel(Niebo().X + i * 3, Niebo().Y + i * 2).ToArgb()).ToArray());
-            Czekaj(k => !Enumerable.Range(0, 40).Select(i => k.GetPixel(Niebo().X + i * 3, Niebo().Y + i * 2).ToArgb()).SequenceEqual(pierwsza));
+            Func<Bitmap, int[]> probkiNieba = k => Enumerable.Range(0, 40).Select(i => k.GetPixel(Niebo().X + i * 3, Niebo().Y + i * 2).ToArgb()).ToArray();
+            var pierwsza = Czekaj(k => true, probkiNieba);
+            Czekaj(k => !probkiNieba(k).SequenceEqual(pierwsza));
         }
 
         [Fact]
