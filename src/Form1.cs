@@ -52,7 +52,8 @@ namespace PadaSnieg
         private void Tlo(Graphics g)
         {
             int n = 15; //określa, jaki fragment ekranu oprócz nieba zajmuje pokrywa śniegu
-            g.FillRectangle(new SolidBrush(kolorNiebo), 0, 0, ClientRectangle.Width, ClientRectangle.Height);
+            using (SolidBrush pedzelNiebo = new SolidBrush(kolorNiebo))
+                g.FillRectangle(pedzelNiebo, 0, 0, ClientRectangle.Width, ClientRectangle.Height);
 
             // Integer division first: 417 / 15 = 27, times 14 is 378, so the ground is the lowest
             // 39 px.
@@ -62,7 +63,7 @@ namespace PadaSnieg
             // the snow.
             SlonceKsiezyc(g);
 
-            g.FillRectangle(new SolidBrush(Color.White), 0, wspY, ClientRectangle.Width, this.ClientRectangle.Height - wspY);
+            g.FillRectangle(Brushes.White, 0, wspY, ClientRectangle.Width, this.ClientRectangle.Height - wspY);
 
         }
 
@@ -78,7 +79,7 @@ namespace PadaSnieg
             {
                 int wspX = szer / 3 - a / 2; // żeby balwan znajdował się na środku okna, trzeba odjąć połowę jego szerokości
                 Rectangle prosto = new Rectangle(wspX, wspY, a, a);
-                g.FillEllipse(new SolidBrush(Color.White), prosto); // rysuje rozmiar kuli i ją wypełnia
+                g.FillEllipse(Brushes.White, prosto); // rysuje rozmiar kuli i ją wypełnia
 
                 if (i == 1) // środkowa kula - balwan
                 {
@@ -89,23 +90,25 @@ namespace PadaSnieg
                     g.DrawLine(grub, wspX + a, wspY + a / 2, wspX + a + a / 6, wspY + a / 8); //prawa ręka linia 1
                     g.DrawLine(grub, wspX + a + a / 6, wspY + a / 8, wspX + a + a / 10, wspY - a / 8); //prawa ręka linia 2
                     g.DrawLine(grub, wspX + a + a / 6, wspY + a / 8, wspX + a + a / 3, wspY - a / 10); //prawa ręka linia 3
+                    grub.Dispose();
                 }
 
                 if (i == 2) // głowa balwana
                 {
-                    g.FillEllipse(new SolidBrush(Color.Black), wspX + a / 3, wspY + a / 3, a / 12, a / 12); // (na górze) oko lewe
-                    g.FillEllipse(new SolidBrush(Color.Black), wspX + a / 3 * 2, wspY + a / 3, a / 12, a / 12); //oko prawe
+                    g.FillEllipse(Brushes.Black, wspX + a / 3, wspY + a / 3, a / 12, a / 12); // (na górze) oko lewe
+                    g.FillEllipse(Brushes.Black, wspX + a / 3 * 2, wspY + a / 3, a / 12, a / 12); //oko prawe
 
                     Point[] punkty = { new Point(wspX + a / 2 + a / 16, wspY + a / 2), // tablica punktów
                                        new Point(wspX + a / 2 + a / 16, wspY + a / 2 + a / 8), // trzeba je tak wybrać, żeby trójkąt 
                                        new Point(wspX + a / 2 + a / 5, wspY + a / 2 + a / 8) }; // marchewki nie był "zeschnięty"
 
-                    g.FillPolygon(new SolidBrush(Color.OrangeRed), punkty); // nos
+                    g.FillPolygon(Brushes.OrangeRed, punkty); // nos
 
                     Pen mniejGrub = new Pen(Color.Black, (float)(a / 20)); //przyrządy do rysowania ust
                     float[] tab = { 1f, 1f };
                     mniejGrub.DashPattern = tab;
                     g.DrawArc(mniejGrub, wspX + a / 4 + a / 16, wspY + a / 2, a / 2, a / 3, 0, 180); // ustaw odpowiedniego uśmiechu
+                    mniejGrub.Dispose();
                 }
                 // Each ball is 1.3 times smaller and raised by three quarters of its new size, so
                 // it overlaps the one below: 83, then 63 raised 48 px, then 48 raised 36 px.
@@ -142,7 +145,7 @@ namespace PadaSnieg
                 // lands at 300 * 417 / 600 = 208.
                 double x = (sniezynki[i].X * ((double)ClientRectangle.Width / skalaSniezynek));
                 double y = (sniezynki[i].Y * ((double)ClientRectangle.Height / skalaSniezynek));
-                g.FillEllipse(new SolidBrush(Color.White), (int)x, (int)y, sniezynki[i].Width, sniezynki[i].Height);
+                g.FillEllipse(Brushes.White, (int)x, (int)y, sniezynki[i].Width, sniezynki[i].Height);
             }
         }
 
@@ -162,7 +165,7 @@ namespace PadaSnieg
             grub.DashPattern = tablica;
 
             //rysuje pień 
-            g.FillRectangle(new SolidBrush(Color.SaddleBrown), wspX, wspY, podst / 8, wys / 16);
+            g.FillRectangle(Brushes.SaddleBrown, wspX, wspY, podst / 8, wys / 16);
 
             for (int i = 0; i < 5; i++) //5 trójkąt
             {
@@ -173,13 +176,13 @@ namespace PadaSnieg
                                    new Point(wspX + podst / 2, (wspY - wys / 9)),
                                    new Point(wspX + podst, wspY)};
 
-                g.FillPolygon(new SolidBrush(Color.Green), punkty);
+                g.FillPolygon(Brushes.Green, punkty);
 
 
                 //lampki na przemian czerwone/żółte
 
-                g.FillEllipse(new SolidBrush(Color.Red), (wspX - grub_pnia / 2) + (podst / 4), wspY - grub_pnia / 2, grub_pnia, grub_pnia);
-                g.FillEllipse(new SolidBrush(Color.Yellow), (wspX + (podst / 4 * 3) - grub_pnia / 2), wspY - grub_pnia / 2, grub_pnia, grub_pnia);
+                g.FillEllipse(Brushes.Red, (wspX - grub_pnia / 2) + (podst / 4), wspY - grub_pnia / 2, grub_pnia, grub_pnia);
+                g.FillEllipse(Brushes.Yellow, (wspX + (podst / 4 * 3) - grub_pnia / 2), wspY - grub_pnia / 2, grub_pnia, grub_pnia);
 
                 // kolor łańcucha lampek zmienia się na przemian czerwony/niebieski
                 if (miganie) grub.Color = Color.Red;
@@ -192,6 +195,7 @@ namespace PadaSnieg
                 podst = (int)(podst / proporcje); //kazda kolejna runda - mniejsze trójkąty i nieco wyżej
                 wspY -= wys / 9 - wys / 36;
             }
+            grub.Dispose();
 
         }
         //metoda wrzuca odpowiedni rysunek w zależności od trybu
@@ -206,12 +210,14 @@ namespace PadaSnieg
         {
             int rozm = ClientRectangle.Height / 7;
             int wspX = (int)(ClientRectangle.Width * 0.75);
-            g.FillEllipse(new SolidBrush(Color.Gold), wspX, ySlonce, rozm, rozm);
+            g.FillEllipse(Brushes.Gold, wspX, ySlonce, rozm, rozm);
 
-            g.DrawLine(new Pen(Color.Gold, (float)(rozm / 10)), wspX + rozm / 2, ySlonce - rozm / 8, wspX + rozm / 2, (int)(ySlonce + (float)(9f / 8f) * rozm));
-            g.DrawLine(new Pen(Color.Gold, (float)(rozm / 10)), wspX - rozm / 8, ySlonce + rozm / 2, (int)(wspX + (float)(9f / 8f) * rozm), ySlonce + rozm / 2);
-            g.DrawLine(new Pen(Color.Gold, (float)(rozm / 10)), wspX + rozm / 16, ySlonce + rozm / 16, wspX + rozm - rozm / 16, ySlonce + rozm - rozm / 16);
-            g.DrawLine(new Pen(Color.Gold, (float)(rozm / 10)), wspX + rozm / 16, ySlonce - rozm / 16 + rozm, wspX + rozm - rozm / 16, ySlonce + rozm / 16);
+            Pen promien = new Pen(Color.Gold, (float)(rozm / 10));
+            g.DrawLine(promien, wspX + rozm / 2, ySlonce - rozm / 8, wspX + rozm / 2, (int)(ySlonce + (float)(9f / 8f) * rozm));
+            g.DrawLine(promien, wspX - rozm / 8, ySlonce + rozm / 2, (int)(wspX + (float)(9f / 8f) * rozm), ySlonce + rozm / 2);
+            g.DrawLine(promien, wspX + rozm / 16, ySlonce + rozm / 16, wspX + rozm - rozm / 16, ySlonce + rozm - rozm / 16);
+            g.DrawLine(promien, wspX + rozm / 16, ySlonce - rozm / 16 + rozm, wspX + rozm - rozm / 16, ySlonce + rozm / 16);
+            promien.Dispose();
         }
 
         //rysuje księżyc
@@ -219,10 +225,11 @@ namespace PadaSnieg
         {
             int rozm = ClientRectangle.Height / 7;
             int wspX = (int)(ClientRectangle.Width * 0.75);
-            g.FillEllipse(new SolidBrush(Color.White), wspX, ySlonce, rozm, rozm);
+            g.FillEllipse(Brushes.White, wspX, ySlonce, rozm, rozm);
             // A larger circle in kolorNoc, shifted right and up, covers most of the disc and
             // leaves a crescent.
-            g.FillEllipse(new SolidBrush(kolorNoc), wspX + rozm / 4, ySlonce - rozm / 4, (int)(rozm * 1.5), (int)(rozm * 1.5));
+            using (SolidBrush pedzelNoc = new SolidBrush(kolorNoc))
+                g.FillEllipse(pedzelNoc, wspX + rozm / 4, ySlonce - rozm / 4, (int)(rozm * 1.5), (int)(rozm * 1.5));
         }
 
         private void Form1_Load(object sender, EventArgs e)
