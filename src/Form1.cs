@@ -321,15 +321,15 @@ namespace PadaSnieg
 
             for (int i = 0; i < 72; i++)
             {
-                // Same step size: 72 steps lift it 432 px, and the loop below lowers it by 2 * 13
-                // = 26 px.
+                // Same step size: 72 steps lift it 432 px, and the loop below lowers it by 2 * 12
+                // = 24 px, back where it started.
                 ySlonce -= (int)e.Argument / 4;
                 System.Threading.Thread.Sleep(5);
             }
 
             for (int i = 0; i < 2; i++) //na finał prawidłowego ułożenia obrazka, cofa się nieco w dół
             {
-                ySlonce += (int)e.Argument / 2;
+                ySlonce += (int)e.Argument / 4 * 2;
                 System.Threading.Thread.Sleep(12);
             }
         }

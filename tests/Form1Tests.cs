@@ -137,7 +137,6 @@ namespace PadaSnieg.Tests
         public void Dzien_PoNocyWracaBlekitISlonceBezLancucha()
         {
             Noc();
-            ySlonce += 2; // każda zmiana zostawia słońce/księżyc 2 px niżej
             // kliknięcia przed końcem wschodu księżyca są ignorowane, więc klika, aż księżyc zejdzie poniżej swojego miejsca
             var podSierpem = Sierp();
             podSierpem.Y += rozm;
