@@ -83,7 +83,7 @@ namespace PadaSnieg
 
                 if (i == 1) // środkowa kula - balwan
                 {
-                    Pen grub = new Pen(Color.Black, (float)(a / 24)); // przyrządy do rysowania twarzy i rąk balwana
+                    Pen grub = new Pen(Color.Black, a / 24); // przyrządy do rysowania twarzy i rąk balwana
                     g.DrawLine(grub, wspX + a / 8, wspY + a / 2, wspX - a / 6, wspY + a / 8); //lewa ręka linia 1
                     g.DrawLine(grub, wspX - a / 6, wspY + a / 8, wspX - a / 4, wspY - a / 8); //l.r. linia 2 
                     g.DrawLine(grub, wspX - a / 6, wspY + a / 8, wspX - a / 3, wspY + a / 8); //l.r. linia 3
@@ -104,7 +104,7 @@ namespace PadaSnieg
 
                     g.FillPolygon(Brushes.OrangeRed, punkty); // nos
 
-                    Pen mniejGrub = new Pen(Color.Black, (float)(a / 20)); //przyrządy do rysowania ust
+                    Pen mniejGrub = new Pen(Color.Black, a / 20); //przyrządy do rysowania ust
                     float[] tab = { 1f, 1f };
                     mniejGrub.DashPattern = tab;
                     g.DrawArc(mniejGrub, wspX + a / 4 + a / 16, wspY + a / 2, a / 2, a / 3, 0, 180); // ustaw odpowiedniego uśmiechu
@@ -160,7 +160,7 @@ namespace PadaSnieg
             int wspY = wys / 8 * 7; //wysokość, na której znajdzie się choinka (w tym cały pień)
             int wspX = szer / 3 * 2 - podst / 16;
 
-            Pen grub = new Pen(Color.White, (float)(grub_pnia / 2)); // przyrząd do rysowania świecących lampek
+            Pen grub = new Pen(Color.White, grub_pnia / 2); // przyrząd do rysowania świecących lampek
             float[] tablica = { 1f, 1f }; // w postaci cienkich kresek
             grub.DashPattern = tablica;
 
@@ -189,7 +189,7 @@ namespace PadaSnieg
                 else grub.Color = Color.Blue;
 
                 // łańcuch lampek rysowany jest tylko w nocy
-                if (!dzien) g.DrawArc(grub, (float)(wspX - podst / 1.4f), wspY - wys / 8, (float)(podst * 1.4f), wys / 8, 0, 90);
+                if (!dzien) g.DrawArc(grub, wspX - podst / 1.4f, wspY - wys / 8, podst * 1.4f, wys / 8, 0, 90);
                 // Triangles are wys / 9 tall (46 px) and step up by 46 - 11 = 35 px, so each
                 // overlaps the one below by 11 px.
                 podst = (int)(podst / proporcje); //kazda kolejna runda - mniejsze trójkąty i nieco wyżej
@@ -212,9 +212,9 @@ namespace PadaSnieg
             int wspX = (int)(ClientRectangle.Width * 0.75);
             g.FillEllipse(Brushes.Gold, wspX, ySlonce, rozm, rozm);
 
-            Pen promien = new Pen(Color.Gold, (float)(rozm / 10));
-            g.DrawLine(promien, wspX + rozm / 2, ySlonce - rozm / 8, wspX + rozm / 2, (int)(ySlonce + (float)(9f / 8f) * rozm));
-            g.DrawLine(promien, wspX - rozm / 8, ySlonce + rozm / 2, (int)(wspX + (float)(9f / 8f) * rozm), ySlonce + rozm / 2);
+            Pen promien = new Pen(Color.Gold, rozm / 10);
+            g.DrawLine(promien, wspX + rozm / 2, ySlonce - rozm / 8, wspX + rozm / 2, (int)(ySlonce + 9f / 8f * rozm));
+            g.DrawLine(promien, wspX - rozm / 8, ySlonce + rozm / 2, (int)(wspX + 9f / 8f * rozm), ySlonce + rozm / 2);
             g.DrawLine(promien, wspX + rozm / 16, ySlonce + rozm / 16, wspX + rozm - rozm / 16, ySlonce + rozm - rozm / 16);
             g.DrawLine(promien, wspX + rozm / 16, ySlonce - rozm / 16 + rozm, wspX + rozm - rozm / 16, ySlonce + rozm / 16);
             promien.Dispose();
@@ -342,7 +342,7 @@ namespace PadaSnieg
             {
                 // RunWorkerAsync throws on a running worker, so the IsBusy check makes clicks
                 // during a transition do nothing.
-                if (!bkgDzienNoc.IsBusy) bkgDzienNoc.RunWorkerAsync((int)(ClientRectangle.Height / 16));
+                if (!bkgDzienNoc.IsBusy) bkgDzienNoc.RunWorkerAsync(ClientRectangle.Height / 16);
             }
         }
 
@@ -359,7 +359,7 @@ namespace PadaSnieg
         {
             if (!dzien)
             {
-                if (!bkgDzienNoc.IsBusy) bkgDzienNoc.RunWorkerAsync((int)(ClientRectangle.Height / 16));
+                if (!bkgDzienNoc.IsBusy) bkgDzienNoc.RunWorkerAsync(ClientRectangle.Height / 16);
             }
         }
     }
